@@ -261,7 +261,7 @@ namespace CoinScanner
                         outputImage.SetResolution(600, 600);
                         // Sequence 7 with prefix "A" gives "A00007.jpg". The number rises once per
                         // saved file, so files from one run never share a name.
-                        string FileName = BaseDirectory + @"\" + ImagePrefix + ImageSequence.ToString("00000") + ".jpg";
+                        string FileName = Path.Combine(BaseDirectory, ImagePrefix + ImageSequence.ToString("00000") + ".jpg");
                         outputImage.Save(FileName,
                             myImageCodecInfo, myEncoderParameters);
                         ImageSequence += 1;
@@ -353,7 +353,7 @@ namespace CoinScanner
                         myEncoderParameters.Param[0] = myEncoderParameter;
 
                         outputImage.SetResolution(600, 600);
-                        string FileName = BaseDirectory + @"\" + ImagePrefix + ImageSequence.ToString("00000") + ".jpg";
+                        string FileName = Path.Combine(BaseDirectory, ImagePrefix + ImageSequence.ToString("00000") + ".jpg");
 
                         outputImage.Save(FileName,
                             myImageCodecInfo, myEncoderParameters);
