@@ -296,14 +296,15 @@ namespace CoinScanner.Tests
             int[] Mirrored = { 2, 1, 0, 5, 4, 3, 8, 7, 6 };
             Click("cbSlab");
             CreateImages(Sheets.FrontSlab, Sheets.BackSlab);
-            Assert.Equal(Enumerable.Range(1, 9).Select(n => n.ToString("00000") + ".jpg"), Written());
+            string[] Files = Written();
+            Assert.Equal(Enumerable.Range(1, 9).Select(n => n.ToString("00000") + ".jpg"), Files);
             for (int i = 0; i < 9; i++)
             {
-                using (Bitmap Image = new Bitmap(Path.Combine(Destination, Written()[i])))
+                using (Bitmap Image = new Bitmap(Path.Combine(Destination, Files[i])))
                 {
                     Assert.Equal(new Size(3400, 2175), Image.Size);
                 }
-                AssertPair(Written()[i], i, Mirrored[i]);
+                AssertPair(Files[i], i, Mirrored[i]);
             }
         }
 
