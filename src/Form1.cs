@@ -170,6 +170,7 @@ namespace CoinScanner
                     // by 6700 pixels.
                     y2 = ((int)(i / 4) * PageHeight);
                     x2 = ((int)(i % 4) * PageWidth);
+                    FrontFrag[i]?.Dispose();
                     FrontFrag[i] = new Bitmap(w1, h1);
                     using (Graphics g = Graphics.FromImage(FrontFrag[i]))
                     {
@@ -178,6 +179,7 @@ namespace CoinScanner
 
                         g.DrawImage(clone,
                             new Rectangle(0, 0, w1, h1));                        
+                        clone.Dispose();
                     }
                 }
                 FrontImage.Dispose();
@@ -206,6 +208,7 @@ namespace CoinScanner
                 {                    
                     y2 = ((int)(i / 4) * PageHeight);
                     x2 = ((int)(i % 4) * PageWidth);
+                    BackFrag[i]?.Dispose();
                     BackFrag[i] = new Bitmap(w1, h1);
                     using (Graphics g = Graphics.FromImage(BackFrag[i]))
                     {
@@ -218,6 +221,7 @@ namespace CoinScanner
                         g.RotateTransform(180);
 
                         g.DrawImage(clone, new Rectangle(((-1 * w1) / 2), (-1 * h1) / 2, w1, h1));
+                        clone.Dispose();
                     }
                 }
 
@@ -288,12 +292,14 @@ namespace CoinScanner
                     // must be at least 5100 by 6525 pixels.
                     y2 = ((int)(i / 3) * PageHeight);
                     x2 = ((int)(i % 3) * PageWidth);
+                    FrontFrag[i]?.Dispose();
                     FrontFrag[i] = new Bitmap(PageWidth, PageHeight);
                     using (Graphics g = Graphics.FromImage(FrontFrag[i]))
                     {
                         Rectangle ProcRectangle = new Rectangle(x2, y2, PageWidth, PageHeight);
                         Bitmap clone = (Bitmap)FrontImage.Clone(ProcRectangle, FrontImage.PixelFormat);
                         g.DrawImage(clone, new Rectangle(0, 0, PageWidth, PageHeight));
+                        clone.Dispose();
                     }
                 }
                 FrontImage.Dispose();
@@ -308,6 +314,7 @@ namespace CoinScanner
                 {
                     y2 = ((int)(i / 3) * PageHeight);
                     x2 = ((int)(i % 3) * PageWidth);
+                    BackFrag[i]?.Dispose();
                     BackFrag[i] = new Bitmap(PageWidth, PageHeight);
                     using (Graphics g = Graphics.FromImage(BackFrag[i]))
                     {
@@ -317,6 +324,7 @@ namespace CoinScanner
                         g.RotateTransform(180);
 
                         g.DrawImage(clone, new Rectangle(((-1 * PageWidth) / 2), (-1 * PageHeight) / 2, PageWidth, PageHeight));
+                        clone.Dispose();
                     }
                 }
 
