@@ -141,7 +141,7 @@ namespace CoinScanner
                     // Converts millimetres to pixels at 600 ppi and adds 150 pixels of margin. For
                     // example, 25 mm gives 590 + 150 = 740 pixels, centred at x1 = (1275 - 740) /
                     // 2 = 267 and y1 = (1340 - 740) / 2 = 300.
-                    zoom = (int)((((double)zoom / (double)25.4) * 600.0));      //convert mm to pixels at 600 ppi
+                    zoom = (int)(zoom / 25.4 * 600.0);      //convert mm to pixels at 600 ppi
                     zoom = zoom + 150;
 
                     w1 = zoom;
@@ -168,14 +168,14 @@ namespace CoinScanner
                     // Cells run left to right, four per row, in five rows. For i = 6 this gives
                     // row 1, column 2, so x2 = 2550 and y2 = 1340; the sheet must be at least 5100
                     // by 6700 pixels.
-                    y2 = ((int)(i / 4) * PageHeight);
-                    x2 = ((int)(i % 4) * PageWidth);
+                    y2 = (i / 4) * PageHeight;
+                    x2 = (i % 4) * PageWidth;
                     FrontFrag[i]?.Dispose();
                     FrontFrag[i] = new Bitmap(w1, h1);
                     using (Graphics g = Graphics.FromImage(FrontFrag[i]))
                     {
                         Rectangle ProcRectangle = new Rectangle(x2 + x1, y2 + y1, w1, h1);
-                        Bitmap clone = (Bitmap)FrontImage.Clone(ProcRectangle, FrontImage.PixelFormat);
+                        Bitmap clone = FrontImage.Clone(ProcRectangle, FrontImage.PixelFormat);
 
                         g.DrawImage(clone,
                             new Rectangle(0, 0, w1, h1));                        
@@ -206,18 +206,18 @@ namespace CoinScanner
 
                 for (int i = 0; i < 20; i++)
                 {                    
-                    y2 = ((int)(i / 4) * PageHeight);
-                    x2 = ((int)(i % 4) * PageWidth);
+                    y2 = (i / 4) * PageHeight;
+                    x2 = (i % 4) * PageWidth;
                     BackFrag[i]?.Dispose();
                     BackFrag[i] = new Bitmap(w1, h1);
                     using (Graphics g = Graphics.FromImage(BackFrag[i]))
                     {
                         Rectangle ProcRectangle = new Rectangle(x2 + x1, y2 + y1, w1, h1);
-                        Bitmap clone = (Bitmap)BackImage.Clone(ProcRectangle, BackImage.PixelFormat);
+                        Bitmap clone = BackImage.Clone(ProcRectangle, BackImage.PixelFormat);
                         // Moving the origin to the centre before rotating turns the fragment 180
                         // degrees about its own centre. Drawing at minus half the size then fills
                         // the bitmap exactly.
-                        g.TranslateTransform(((int)w1 / 2), ((int)h1 / 2));
+                        g.TranslateTransform(w1 / 2, h1 / 2);
                         g.RotateTransform(180);
 
                         g.DrawImage(clone, new Rectangle(((-1 * w1) / 2), (-1 * h1) / 2, w1, h1));
@@ -290,14 +290,14 @@ namespace CoinScanner
                     this.Refresh();
                     // The slab sheet has three columns and three rows of 1700 by 2175 cells, so it
                     // must be at least 5100 by 6525 pixels.
-                    y2 = ((int)(i / 3) * PageHeight);
-                    x2 = ((int)(i % 3) * PageWidth);
+                    y2 = (i / 3) * PageHeight;
+                    x2 = (i % 3) * PageWidth;
                     FrontFrag[i]?.Dispose();
                     FrontFrag[i] = new Bitmap(PageWidth, PageHeight);
                     using (Graphics g = Graphics.FromImage(FrontFrag[i]))
                     {
                         Rectangle ProcRectangle = new Rectangle(x2, y2, PageWidth, PageHeight);
-                        Bitmap clone = (Bitmap)FrontImage.Clone(ProcRectangle, FrontImage.PixelFormat);
+                        Bitmap clone = FrontImage.Clone(ProcRectangle, FrontImage.PixelFormat);
                         g.DrawImage(clone, new Rectangle(0, 0, PageWidth, PageHeight));
                         clone.Dispose();
                     }
@@ -312,15 +312,15 @@ namespace CoinScanner
                 this.Refresh();
                 for (int i = 0; i < 9; i++)
                 {
-                    y2 = ((int)(i / 3) * PageHeight);
-                    x2 = ((int)(i % 3) * PageWidth);
+                    y2 = (i / 3) * PageHeight;
+                    x2 = (i % 3) * PageWidth;
                     BackFrag[i]?.Dispose();
                     BackFrag[i] = new Bitmap(PageWidth, PageHeight);
                     using (Graphics g = Graphics.FromImage(BackFrag[i]))
                     {
                         Rectangle ProcRectangle = new Rectangle(x2, y2, PageWidth, PageHeight);
-                        Bitmap clone = (Bitmap)BackImage.Clone(ProcRectangle, BackImage.PixelFormat);
-                        g.TranslateTransform(((int)PageWidth / 2), ((int)PageHeight / 2));
+                        Bitmap clone = BackImage.Clone(ProcRectangle, BackImage.PixelFormat);
+                        g.TranslateTransform(PageWidth / 2, PageHeight / 2);
                         g.RotateTransform(180);
 
                         g.DrawImage(clone, new Rectangle(((-1 * PageWidth) / 2), (-1 * PageHeight) / 2, PageWidth, PageHeight));
