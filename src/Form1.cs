@@ -251,9 +251,7 @@ namespace CoinScanner
                         g.Flush();
                     }
 
-                    // The using disposes outputImage itself, since outputImage2 refers to the same
-                    // bitmap.
-                    using (Bitmap outputImage2 = outputImage)
+                    using (outputImage)
                     {
                         ImageCodecInfo myImageCodecInfo = GetEncoder(ImageFormat.Jpeg);
                         System.Drawing.Imaging.Encoder myEncoder = System.Drawing.Imaging.Encoder.Quality;
@@ -352,7 +350,7 @@ namespace CoinScanner
                         g.Flush();
                     }
 
-                    using (Bitmap outputImage2 = outputImage)
+                    using (outputImage)
                     {
                         ImageCodecInfo myImageCodecInfo = GetEncoder(ImageFormat.Jpeg);
                         System.Drawing.Imaging.Encoder myEncoder = System.Drawing.Imaging.Encoder.Quality;
